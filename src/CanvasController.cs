@@ -180,9 +180,9 @@ public class CanvasController : MonoBehaviour
 
     private void IAPUnlockAllSongs()
     {
-        // This unlocks exactly the entries in songs. That list is whichever one was last loaded:
-        // all songs from the home tab and from Awake, or only unlocked songs after showMusic.
-        helper.unlockAllSongs(songs);
+        // The whole catalogue is read again, since songs holds only the unlocked songs after
+        // showMusic.
+        helper.unlockAllSongs(helper.getAllSongs());
 
         GameStats.toggleUnLockAllSong();
 

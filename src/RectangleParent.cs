@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using AssemblyCSharp;
 using Assets.PianoTiles.Scripts.Model;
 
-public class RectangleControl : MonoBehaviour
+public class RectangleParent : MonoBehaviour
 {
     public Text mScoreText;
     private SpriteRenderer rectangleSr, rectangleBlueL, rectangleBlackL, rectangleEffect,
@@ -51,6 +51,7 @@ public class RectangleControl : MonoBehaviour
     private Dictionary<int, Rectangle> dictionary = new Dictionary<int, Rectangle>();
     private List<GameObject> rectangles;
     public static bool isGameStart = false;
+    public static bool isGameOver = false;
     public RectTransform starsHighScore;
     public RectTransform crownsHighScore;
     public RectTransform starsHighScoreTwo;
@@ -806,7 +807,7 @@ public class RectangleControl : MonoBehaviour
 
     /// <summary>
     /// A row counts as hidden once its top edge, y plus height times defaultHeight, is below the
-    /// bottom of the camera. An untapped row there triggers game over in isGameOver instead of a
+    /// bottom of the camera. An untapped row there triggers game over in checkGameOver instead of a
     /// reset.
     /// </summary>
     private bool isHidden(GameObject obj, RectangleSound rs)
@@ -818,7 +819,7 @@ public class RectangleControl : MonoBehaviour
 
             if (rs.heightRectangleInRow == 1)
             {
-                if (rec != null && !isGameOver(rec))
+                if (rec != null && !checkGameOver(rec))
                 {
                     rec.reset();
                 }
@@ -826,7 +827,7 @@ public class RectangleControl : MonoBehaviour
             else
             {
                 rec = obj.GetComponentInChildren<Rectangle>();
-                if (rec != null && !isGameOver(rec))
+                if (rec != null && !checkGameOver(rec))
                 {
                     rec.reset();
                 }
@@ -840,7 +841,7 @@ public class RectangleControl : MonoBehaviour
     /*
      * check game over
      */
-    private bool isGameOver(Rectangle rec)
+    private bool checkGameOver(Rectangle rec)
     {
         if (!rec.isHit)
         {

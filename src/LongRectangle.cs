@@ -1,0 +1,4 @@
+// A part of a long tile.
+public class LongRectangle : Rectangle
+{
+}
