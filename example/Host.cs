@@ -78,7 +78,7 @@ public static class Host
         foreach (GameObject o in objects())
         {
             if (o.GetComponent<Text>() != null) s.Append("text " + path(o) + ": " + o.GetComponent<Text>().text + "\n");
-            if (o.GetComponent<Button>() != null) s.Append("button " + path(o) + "\n");
+            if (o.GetComponent<Button>() != null) s.Append("button " + path(o) + (o.GetComponent<RawImage>() != null ? " [" + o.GetComponent<RawImage>().texture.name + "]" : "") + "\n");
             SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();
             if (sprite == null || (o.GetComponent<Rectangle>() == null && o.GetComponent<IPointerDownHandler>() == null)) continue;
             Vector3 min = Camera.main.WorldToScreenPoint(sprite.bounds.min), max = Camera.main.WorldToScreenPoint(sprite.bounds.max);
@@ -104,7 +104,7 @@ public static class Host
         foreach (Transform child in t) collect(child, found);
     }
 
-    private static string path(GameObject o)
+    public static string path(GameObject o)
     {
         string p = o.name;
         for (Transform t = o.transform.parent; t != null && t.parent != null; t = t.parent) p = t.name + "/" + p;
