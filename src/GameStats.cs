@@ -4,7 +4,7 @@ using UnityEngine;
 // What lasts between launches is kept in PlayerPrefs; the song being played is kept in memory.
 public static class GameStats
 {
-	public const string packageName = "com.example.pianotiles";
+	public const string packageName = "com.example.fallingtiles";
 
 	private static SongInfo currentPlayingSong;
 
