@@ -48,8 +48,7 @@ public static class Host
     /// <summary>A click on the active button whose path ends with name: its onClick, or OnPointerDown.</summary>
     public static void click(string name)
     {
-        GameObject go = objects().FirstOrDefault(o => (path(o) == name || path(o).EndsWith("/" + name))
-            && (o.GetComponent<Button>() != null || o.GetComponent<IPointerDownHandler>() != null));
+        GameObject go = named(name).FirstOrDefault(o => o.GetComponent<Button>() != null || o.GetComponent<IPointerDownHandler>() != null);
         if (go == null)
         {
             Console.WriteLine("No button " + name);
@@ -92,19 +91,16 @@ public static class Host
     /// <summary>The active objects of the scene, parents first.</summary>
     public static List<GameObject> objects()
     {
-        var found = new List<GameObject>();
-        foreach (GameObject root in Engine.rootObjects) collect(root.transform, found);
-        return found;
+        return Engine.rootObjects.SelectMany(r => r.transform.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).ToList();
     }
 
-    private static void collect(Transform t, List<GameObject> found)
+    /// <summary>The active objects whose path, below the scene's root, is name or ends with it.</summary>
+    public static IEnumerable<GameObject> named(string name)
     {
-        if (!t.gameObject.activeInHierarchy) return;
-        found.Add(t.gameObject);
-        foreach (Transform child in t) collect(child, found);
+        return objects().Where(o => path(o) == name || path(o).EndsWith("/" + name));
     }
 
-    public static string path(GameObject o)
+    private static string path(GameObject o)
     {
         string p = o.name;
         for (Transform t = o.transform.parent; t != null && t.parent != null; t = t.parent) p = t.name + "/" + p;

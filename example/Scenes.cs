@@ -44,6 +44,15 @@ public static class Scenes
         return sr;
     }
 
+    // A hidden dialog with its message and a button that closes it.
+    private static GameObject dialog(string name, Transform parent, string message)
+    {
+        GameObject go = make(name, parent, false);
+        text("Message", go.transform, message);
+        button("Close", go.transform, () => go.SetActive(false));
+        return go;
+    }
+
     private static RectTransform animators(string name, Transform parent, int count)
     {
         GameObject group = make(name, parent);
@@ -79,9 +88,7 @@ public static class Scenes
         row.btnPlay = rowButton("Play", template.transform, b => b.startPlayingSong);
         row.btnPlayCustomSpeed = rowButton("Speed", template.transform, b => b.startPlayingAtCustomSpeed);
 
-        GameObject notEnough = make("NotEnough", menu, false);
-        text("Message", notEnough.transform, "Not enough to unlock this song");
-        button("Close", notEnough.transform, () => notEnough.SetActive(false));
+        GameObject notEnough = dialog("NotEnough", menu, "Not enough to unlock this song");
 
         canvas.panelHome = songList("Home", menu, template, notEnough, true);
         canvas.scrollRect = canvas.panelHome.GetComponent<LoopScrollRect>();
@@ -105,9 +112,7 @@ public static class Scenes
         button("Battle", menu, buttons.showBattleScene, note);
         button("Profile", menu, buttons.updateProfile, note);
 
-        canvas.dialogChangelog = make("Changelog", menu, false);
-        text("Message", canvas.dialogChangelog.transform, "What's new: more songs");
-        button("Close", canvas.dialogChangelog.transform, () => canvas.dialogChangelog.SetActive(false));
+        canvas.dialogChangelog = dialog("Changelog", menu, "What's new: more songs");
 
         canvas.progressBar = (RectTransform)make("ProgressBar", menu, false).transform;
         make("Circle", canvas.progressBar).AddComponent<Image>();

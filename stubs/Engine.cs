@@ -48,9 +48,8 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-            go.transform.SetParent(null, true);
-            Engine.roots.Remove(go);
             go.markDestroyed();
+            go.transform.SetParent(null, true);
         }
     }
 

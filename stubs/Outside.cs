@@ -21,9 +21,8 @@ public class TrashManRecycleBin
 
 public static class TrashMan
 {
-    private static readonly Dictionary<GameObject, TrashManRecycleBin> bins = new Dictionary<GameObject, TrashManRecycleBin>();
-
-    public static void manageRecycleBin(TrashManRecycleBin bin) { bins[bin.prefab] = bin; }
+    // Nothing is ever despawned here, so each spawn makes a new object and a bin needs no record.
+    public static void manageRecycleBin(TrashManRecycleBin bin) { }
 
     public static GameObject spawn(GameObject prefab, Vector3 position, Quaternion rotation)
     {

@@ -37,7 +37,7 @@ public abstract class Game
 
     protected static GameObject find(string name)
     {
-        return Host.objects().FirstOrDefault(o => Host.path(o) == name || Host.path(o).EndsWith("/" + name));
+        return Host.named(name).FirstOrDefault();
     }
 
     protected static string text(string name) { return find(name).GetComponent<Text>().text; }
