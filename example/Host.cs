@@ -35,13 +35,14 @@ public static class Host
         {
             case "click": click(arg); break;
             case "tap":
+            case "press":
                 string[] xy = arg.Split(' ');
-                tap(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                tap(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), words[0] == "press");
                 break;
             case "wait": wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
             case "screen": Console.Write(screen()); break;
             case "": break;
-            default: Console.WriteLine("Commands: click NAME, tap X Y, wait SECONDS, screen"); break;
+            default: Console.WriteLine("Commands: click NAME, tap X Y, press X Y, wait SECONDS, screen"); break;
         }
     }
 
@@ -59,9 +60,10 @@ public static class Host
         Engine.Step();
     }
 
-    public static void tap(float x, float y)
+    public static void tap(float x, float y, bool mouseOnly = false)
     {
-        Input.tap(x, y);
+        if (mouseOnly) Input.press(x, y);
+        else Input.tap(x, y);
         Engine.Step();
     }
 

@@ -28,7 +28,7 @@ public class AudioClipController : MonoBehaviour {
 
 
 	private IEnumerator loadLocalFile(string pathSoundTrack){
-		WWW request = new WWW("file://" + pathSoundTrack);
+		using WWW request = new WWW("file://" + pathSoundTrack);
 		// The clip is set only after the file read finishes; until then it is not replaced.
 		while (!request.isDone) {yield return null;}
 		audioSource.clip = (AudioClip)request.GetAudioClip (false,false,AudioType.MPEG);

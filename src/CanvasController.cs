@@ -271,7 +271,7 @@ public class CanvasController : MonoBehaviour
             yield return null;
         }
 
-        text.text = cirlce.fillAmount + "%";
+        text.text = (int)(cirlce.fillAmount * 100) + "%";
 
     }
 
@@ -441,9 +441,6 @@ public class CanvasController : MonoBehaviour
         songInfos.Add(new SongInfo(1, "Old Love", SongInfo.TYPE_SCORE, 4000, 0, false, 520, 0, string.Empty, 7.2f, 0.1f, "https://media.example/songs/old_love.mp3", string.Empty, true, 4f));
         songInfos.Add(new SongInfo(1, "Spring Sonata", SongInfo.TYPE_SCORE, 5000, 0, false, 310, 0, string.Empty, 8, 0.5f, "https://media.example/songs/spring_sonata.mp3", string.Empty, true, 5f));
         songInfos.Add(new SongInfo(1, "Rush Columnals", SongInfo.TYPE_SCORE, 5000, 0, false, 240, 0, string.Empty, 10, 0.1f, "https://media.example/songs/rush_columnals.mp3", string.Empty, true, 5f));
-        // Whistle appears twice in this list, once with a cost of 0 and true and once with 5000
-        // and false. The same URL is therefore inserted as two rows.
-        songInfos.Add(new SongInfo(1, "Whistle", SongInfo.TYPE_SCORE, 5000, 0, false, 300, 0, string.Empty, 11, 0f, "https://media.example/songs/whistle.mp3", string.Empty, true, 3f));
         songInfos.Add(new SongInfo(1, "Soledad", SongInfo.TYPE_SCORE, 5000, 0, false, 300, 0, string.Empty, 9, 0f, "https://media.example/songs/soledad.mp3", string.Empty, true, 3f));
         songInfos.Add(new SongInfo(1, "Someone is leaving", SongInfo.TYPE_SCORE, 5000, 0, false, 1000, 0, string.Empty, 9, 0.4f, "https://media.example/songs/someone_is_leaving.mp3", string.Empty, true, 5f));
         songInfos.Add(new SongInfo(1, "Love", SongInfo.TYPE_SCORE, 5000, 0, false, 515, 0, string.Empty, 11, 0.8f, "https://media.example/songs/love.mp3", string.Empty, true, 3f));

@@ -32,7 +32,7 @@ public class MenuWrapper : MonoBehaviour
 		if (songInfo.isNeedDownload) {
 			string path = Path.Combine (Application.persistentDataPath, Path.GetFileName (songInfo.url));
 			if (!File.Exists (path)) {
-				WWW request = new WWW (songInfo.url);
+				using WWW request = new WWW (songInfo.url);
 				while (!request.isDone) {
 					yield return null;
 				}

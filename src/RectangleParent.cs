@@ -524,8 +524,8 @@ public class RectangleParent : MonoBehaviour
         {
             if (!RectangleParent.isGameOver)
             {
-                // Mouse input counts as a touch, but the loop below reads Input.touches, which is
-                // empty without a real touch.
+                // Mouse input counts as a touch: without a real touch, the loop below reads the
+                // mouse press as one.
                 bool isTouch = Input.GetMouseButton(0) || Input.touchCount > 0;
                 float updateSpeed = speed * Time.smoothDeltaTime;
                 // Loops only when the music has ended and the last row has left the view, which
@@ -548,7 +548,7 @@ public class RectangleParent : MonoBehaviour
                     int touchCount = Math.Max(Input.touchCount, 1);
                     for (int a = 0; a < touchCount; a++)
                 {
-                    Touch touch = Input.touches[a];
+                    Touch touch = Input.touchCount > 0 ? Input.touches[a] : new Touch { position = Input.mousePosition, phase = Input.GetMouseButtonDown(0) ? TouchPhase.Began : TouchPhase.Moved };
                     if (touch.phase != TouchPhase.Began)
                         continue;
                     GameObject touchedObject = null;
@@ -629,9 +629,9 @@ public class RectangleParent : MonoBehaviour
                             float realMinY = rectanglePos.y + rectangleScript.heightRecInWorld;
                             if (value > obj.transform.position.y + updateSpeed && value < realMinY + updateSpeed)
                             {
-                                // This x test can never be true (x >= a and x < a), so every tile
-                                // in the band counts as the wrong-tap tile.
-                                if (touchPointBaseCamera.x >= obj.transform.position.x && touchPointBaseCamera.x < obj.transform.position.x)
+                                // A press inside the tile's own column is on the tile itself; any
+                                // other tile in the band counts as the wrong-tap tile.
+                                if (touchPointBaseCamera.x >= obj.transform.position.x && touchPointBaseCamera.x < obj.transform.position.x + defaultWidth)
                                 {
                                     /*
 							 * valid rec in the end
@@ -1286,10 +1286,9 @@ public class RectangleParent : MonoBehaviour
                 childSoundBeat.Clear();
             }
 
-            // Keeps consuming tokens from the shorter track until arr reaches 0. The second
-            // condition depends on count and prevent, which only change inside the loop, so it can
-            // keep the loop running while arr is already 0.
-            while (arr != 0 || (count > maxValue || prevent > 20))
+            // Keeps consuming tokens from the shorter track until arr reaches 0, and stops early
+            // once count passes maxValue or prevent passes 20.
+            while (arr != 0 && !(count > maxValue || prevent > 20))
             {
                 int comutValue = 0;
                 bool hasNew = false;
@@ -1334,7 +1333,7 @@ public class RectangleParent : MonoBehaviour
                     string noteValNext = notes[posArrNotes];
                     SoundInfo soundInfonote = getSoundInfo(noteValNext, 1, noteDebug);
                     comutValue = soundInfonote.computeValue;
-                    int count_add = Math.Max(Math.Min(comutValue, arr), 1);
+                    int count_add = Math.Max(Math.Min(comutValue, -arr), 1);
                     arr += comutValue;
                     childSoundNote.Add(new SoundInfo(soundInfonote.sounds, 0, noteDebug));
                     childSoundBeat.Add(new SoundInfo(new string[] { }, -1, beatDebug));

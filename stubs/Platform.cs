@@ -105,7 +105,7 @@ namespace UnityEngine
     /// file:// reads the file. http(s) is read from the media folder (mediaFolder, set by the host)
     /// at the URL's path; without that folder, or without the file, it fails with an error.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         public static string mediaFolder;
         public bool isDone { get; private set; }
@@ -128,6 +128,8 @@ namespace UnityEngine
         {
             return bytes == null ? null : AudioClip.fromMp3(bytes, url);
         }
+
+        public void Dispose() { bytes = null; }
     }
 
     public static class JsonUtility

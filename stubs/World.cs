@@ -143,6 +143,13 @@ namespace UnityEngine
             touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, y), phase = TouchPhase.Began } };
         }
 
+        /// <summary>A mouse press at a screen pixel, for the next frame, with no touch: the input of a desktop or the editor.</summary>
+        public static void press(float x, float y)
+        {
+            pressed = true;
+            mousePosition = new Vector3(x, y, 0);
+        }
+
         internal static void endFrame()
         {
             pressed = false;

@@ -64,11 +64,11 @@ public abstract class Game
         Assert.Equal("PlayScene", Host.scene);
     }
 
-    protected static void tap(GameObject o)
+    protected static void tap(GameObject o, bool mouseOnly = false)
     {
         Bounds b = o.GetComponent<SpriteRenderer>().bounds;
         Vector3 c = Camera.main.WorldToScreenPoint(b.min + b.size * 0.5f);
-        Host.tap(c.x, c.y);
+        Host.tap(c.x, c.y, mouseOnly);
     }
 
     protected void startGame()

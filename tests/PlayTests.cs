@@ -58,6 +58,10 @@ public class PlayTests : Game
         Assert.True(int.Parse(text("Score")) >= 9);
         string[] sounds = log.ToString().Split('\n').Where(l => l.Contains("PassPage")).ToArray();
         Assert.Equal(new[] { "FMOD event:/Sound/MainNotes/PassPageOne", "FMOD event:/Sound/MainNotes/PassPageTwo", "FMOD event:/Sound/MainNotes/PassPageThree" }, sounds);
+        // A mouse press with no touch, as on a desktop, taps the tile too.
+        Rectangle next = lowestTile();
+        tap(next.gameObject, true);
+        Assert.True(next.isHit);
     }
 
     [Fact]
