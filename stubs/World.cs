@@ -138,8 +138,7 @@ namespace UnityEngine
         /// <summary>The host's touch at a screen pixel, for the next frame: a new touch and the mouse press it makes.</summary>
         public static void tap(float x, float y)
         {
-            pressed = true;
-            mousePosition = new Vector3(x, y, 0);
+            press(x, y);
             touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, y), phase = TouchPhase.Began } };
         }
 
